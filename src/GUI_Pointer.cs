@@ -98,13 +98,13 @@ namespace Linking
             {
                 if (GameCore.llx == GameCore.lx)
                 {
-                    Calc(GameCore.llx, yy);
-                    Calc(xx, yy);
+                    if (Calc(GameCore.llx, yy))
+                        Calc(xx, yy);
                 }
                 else if (GameCore.lly == GameCore.ly)
                 {
-                    Calc(xx, GameCore.lly);
-                    Calc(xx, yy);
+                    if (Calc(xx, GameCore.lly))
+                        Calc(xx, yy);
                 }
             }
         }
