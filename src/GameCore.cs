@@ -38,7 +38,7 @@ namespace Linking
             selected = false;
             hp++;
             ++lv;
-            rand = new Random(DateTime.Now.ToString().GetHashCode());
+            rand = new Random();
             Initmap();
         }
 
