@@ -33,8 +33,7 @@ namespace Linking
             TIME = GameObject.Find("Fill_Time").transform.GetComponent<RectTransform>();
             levelinfo = GameObject.Find("Levelinfo").GetComponent<Text>();
             Pic = new Dictionary<string, Sprite>();
-            Sprite[] sprites = Resources.LoadAll<Sprite>("pictures");
-            foreach (Sprite sprite in sprites)
+            foreach (Sprite sprite in Resources.LoadAll<Sprite>("pictures"))
                 Pic[sprite.name] = sprite;
 
         }

@@ -5,7 +5,6 @@
  * read and write these fields directly, and map values index int2string when drawn.
  */
 using System;
-using System.Security.Cryptography.X509Certificates;
 
 namespace Linking
 {
