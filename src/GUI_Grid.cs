@@ -25,15 +25,15 @@ namespace Linking
         
         void Awake()
         {
-            for (int i = 0; i < 8; i++)
-                for (int j = 0; j < 8; j++)
+            for (int i = 0; i < GameCore.N; i++)
+                for (int j = 0; j < GameCore.M; j++)
                     Create(i, j);
         }
         
         public static void Drawing()
         {
-            for (int i = 0; i < 8; i++)
-                for (int j = 0; j < 8; j++)
+            for (int i = 0; i < GameCore.N; i++)
+                for (int j = 0; j < GameCore.M; j++)
                     Grid[i, j].GetComponent<Image>().sprite = GUI_Settings.Pic[GameCore.int2string[GameCore.map[i,j]]];
             // The health bar's right offset grows with hp; for example, hp 20 gives 20 × 33.333333
             // − 5 ≈ 661.67.
@@ -41,6 +41,6 @@ namespace Linking
 
         }
 
-        private static GameObject[,] Grid = new GameObject[8, 8];
+        private static GameObject[,] Grid = new GameObject[GameCore.N, GameCore.M];
     }
 }

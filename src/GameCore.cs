@@ -47,15 +47,15 @@ namespace Linking
             // distance.
             while (true)
             {
-                posx = rand.Next(0, 8);
-                posy = rand.Next(0, 8);
-                enx = rand.Next(0, 8);
-                eny = rand.Next(0, 8);
+                posx = rand.Next(0, N);
+                posy = rand.Next(0, M);
+                enx = rand.Next(0, N);
+                eny = rand.Next(0, M);
                 if (Math.Abs(posx - enx) + Math.Abs(posy - eny) >= dis)
                     break;
             }
-            for (int i = 0; i < 8; i++)
-                for (int j = 0; j < 8; j++)
+            for (int i = 0; i < N; i++)
+                for (int j = 0; j < M; j++)
                 {
                     // Next(1, 3) gives 1 or 2. After level 20, each 2 becomes 5 with chance (lv −
                     // 20) / 480; for example, 120/480 = 1 in 4 at level 140.
@@ -72,8 +72,8 @@ namespace Linking
                 int l, r;
                 while (true)
                 {
-                    l = rand.Next(0, 8);
-                    r = rand.Next(0, 8);
+                    l = rand.Next(0, N);
+                    r = rand.Next(0, M);
                     if (l == posx && r == posy)
                         continue;
                     if (l == enx && r == eny)
