@@ -13,14 +13,14 @@ namespace Linking
         private void Create(int x,int y)
         {
             // 生成Gameobject
-            GameObject newcube = new GameObject();
-            newcube.transform.SetParent(transform, false);
+            GameObject tile = new GameObject();
+            tile.transform.SetParent(transform, false);
             // The "Grid x y" name is what GUI_Pointer splits and parses to get the square's
             // coordinates, so this format and that parsing must stay in step.
-            newcube.name = string.Format("Grid {0} {1}",x,y);
-            newcube.AddComponent<Image>();
-            newcube.AddComponent<GUI_Pointer>();
-            Grid[x,y] = newcube;
+            tile.name = string.Format("Grid {0} {1}",x,y);
+            tile.AddComponent<Image>();
+            tile.AddComponent<GUI_Pointer>();
+            Grid[x,y] = tile;
         }
         
         void Awake()

@@ -19,15 +19,15 @@ namespace Linking
         {
             if(GUI_Settings.acting)
             {
-                Vector2 u = rinfo.anchorMin;
-                u.y += 0.002f;
-                if(u.y> GUI_Settings.EndPos.y)
+                Vector2 anchor = rinfo.anchorMin;
+                anchor.y += 0.002f;
+                if(anchor.y> GUI_Settings.EndPos.y)
                 {
                     GUI_Settings.acting = false;
                     GetComponent<Text>().enabled = false;
                     return;
                 }
-                rinfo.anchorMax = rinfo.anchorMin = u;
+                rinfo.anchorMax = rinfo.anchorMin = anchor;
             }
         }
     }

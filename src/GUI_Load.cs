@@ -11,12 +11,12 @@ namespace Linking
 {
     public class GUI_Load : MonoBehaviour
     {
-        public static void btn_Begin(Text rec) // 默认开始
+        public static void btn_Begin(Text label) // 默认开始
         {
             if (!GameCore.paused)
             {
                 GameCore.NewTurn();
-                rec.text = "再来一局";
+                label.text = "再来一局";
                 GUI_Settings.CloseScene(GUI_Settings.LoadBoard);
                 GUI_Settings.LoadScene(GUI_Settings.GameBoard);
             }
@@ -24,17 +24,17 @@ namespace Linking
             {
                 GameCore.RunTimer = true;
                 GameCore.paused = false;
-                rec.text = "再来一局";
+                label.text = "再来一局";
                 GUI_Settings.CloseScene(GUI_Settings.LoadBoard);
                 GUI_Settings.LoadScene(GUI_Settings.GameBoard);
             }
         }
-        public static void btn_Pause(Text rec)
+        public static void btn_Pause(Text label)
         {
             GameCore.RunTimer = false;
             GameCore.selected = false;
             GameCore.paused = true;
-            rec.text = "继续";
+            label.text = "继续";
             // lv counts the level in progress, so lv − 1 levels have been passed.
             GUI_Settings.recordinfo.text=string.Format("<color=yellow>游戏暂停\r\n你已经通过了{0}关!</color>", (GameCore.lv - 1).ToString());
             GUI_Settings.CloseScene(GUI_Settings.GameBoard);
@@ -51,18 +51,18 @@ namespace Linking
                     GUI_Settings.levelinfo.text = string.Format("<color=fuchsia>LV {0}    {1}</color> ", GameCore.lv, 0);
 
                     GameCore.RunTimer = false;
-                    // The timeout path still calls NewGame, which adds 1 health and raises lv, so
+                    // The timeout path still calls NextLevel, which adds 1 health and raises lv, so
                     // a timeout at hp 20 leaves 13 on the next level.
                     GameCore.hp -= 8;
                     if (GameCore.hp <= 0)
                         GUI_Settings.EndGame();
                     else
-                        GameCore.NewGame();
+                        GameCore.NextLevel();
                     return;
                 }
                 // The bar shrinks with the remaining share of the level's time; for example, timer
-                // 2.5 of mxtim 5 gives 2.5 × 1000 / 5 − 5 = 495.
-                GUI_Settings.TIME.offsetMax = new Vector2((float)(GameCore.timer*1000/GameCore.mxtim-5),0);
+                // 2.5 of maxtimer 5 gives 2.5 × 1000 / 5 − 5 = 495.
+                GUI_Settings.TIME.offsetMax = new Vector2((float)(GameCore.timer*1000/GameCore.maxtimer-5),0);
                 GUI_Settings.levelinfo.text = string.Format("<color=fuchsia>LV {0}    {1}</color> ", GameCore.lv, GameCore.timer.ToString("0.00"));
 
                 GameCore.timer -= Time.deltaTime;

@@ -1,7 +1,7 @@
 /*
  * Turns pointer drags on the board into marker moves. A press on the marker's own square sets
  * GameCore.selected, and release clears it. While selected, each tile the pointer enters is
- * reached one square at a time through Calc. Calc applies the tile's effect and then either starts
+ * reached one square at a time through Step. Step applies the tile's effect and then either starts
  * the next level on the goal, ends the game at zero health, or moves the marker and repaints.
  * lx/ly and llx/lly hold the last two squares stepped to, which route diagonal moves.
  */
@@ -17,7 +17,7 @@ namespace Linking
         /// The tile effects are: 4, placed by GameCore as the goal, starts the next level; 0 adds 5
         /// health; 2 costs 1; 5 costs 2. The square left behind becomes 1 and the new square 3.
         /// </summary>
-        bool Calc(int x, int y)
+        bool Step(int x, int y)
         {
             // The last-step history shifts before any checks, so it also records a step that ends
             // the level or the game.
@@ -27,7 +27,7 @@ namespace Linking
             GameCore.ly = y;
             if (GameCore.map[x, y] == 4)
             {
-                GameCore.NewGame();
+                GameCore.NextLevel();
                 return false;
             }
             else if (GameCore.map[x, y] == 0)
@@ -53,29 +53,29 @@ namespace Linking
         {
             if (!GameCore.selected)
                 return;
-            string[] tmp = this.name.Split(' ');
-            int xx = int.Parse(tmp[1]), yy = int.Parse(tmp[2]);
+            string[] parts = this.name.Split(' ');
+            int xx = int.Parse(parts[1]), yy = int.Parse(parts[2]);
             // A neighbour one square away in a straight line needs a single step.
             if (Math.Abs(xx - GameCore.posx) + Math.Abs(yy - GameCore.posy) == 1)
             {
-                Calc(xx, yy);
+                Step(xx, yy);
                 return;
             }
             // For a farther target, the marker moves only along the axis with the larger gap until
-            // it reaches that coordinate or Calc stops it. For example, from (2,2) toward (5,3) it
+            // it reaches that coordinate or Step stops it. For example, from (2,2) toward (5,3) it
             // steps x three times and stops at (5,2).
             if (Math.Abs(xx - GameCore.posx) > Math.Abs(yy - GameCore.posy))
             {
                 if (GameCore.posx < xx)
                 {
                     while (GameCore.posx < xx)
-                        if (!Calc(GameCore.posx + 1, GameCore.posy))
+                        if (!Step(GameCore.posx + 1, GameCore.posy))
                             break;
                 }
                 else
                 {
                     while (GameCore.posx > xx)
-                        if (!Calc(GameCore.posx - 1, GameCore.posy))
+                        if (!Step(GameCore.posx - 1, GameCore.posy))
                             break;
                 }
             }
@@ -84,13 +84,13 @@ namespace Linking
                 if (GameCore.posy < yy)
                 {
                     while (GameCore.posy < yy)
-                        if (!Calc(GameCore.posx, GameCore.posy + 1))
+                        if (!Step(GameCore.posx, GameCore.posy + 1))
                             break;
                 }
                 else
                 {
                     while (GameCore.posy > yy)
-                        if (!Calc(GameCore.posx, GameCore.posy - 1))
+                        if (!Step(GameCore.posx, GameCore.posy - 1))
                             break;
                 }
             }
@@ -98,13 +98,13 @@ namespace Linking
             {
                 if (GameCore.llx == GameCore.lx)
                 {
-                    if (Calc(GameCore.llx, yy))
-                        Calc(xx, yy);
+                    if (Step(GameCore.llx, yy))
+                        Step(xx, yy);
                 }
                 else if (GameCore.lly == GameCore.ly)
                 {
-                    if (Calc(xx, GameCore.lly))
-                        Calc(xx, yy);
+                    if (Step(xx, GameCore.lly))
+                        Step(xx, yy);
                 }
             }
         }
@@ -115,8 +115,8 @@ namespace Linking
             GameCore.llx = GameCore.lly = -1;
             GameCore.lx = GameCore.posx;
             GameCore.ly = GameCore.posy;
-            string[] tmp = this.name.Split(' ');
-            if (GameCore.posx == int.Parse(tmp[1]) && GameCore.posy == int.Parse(tmp[2]))
+            string[] parts = this.name.Split(' ');
+            if (GameCore.posx == int.Parse(parts[1]) && GameCore.posy == int.Parse(parts[2]))
             {
                 GameCore.selected = true;
             }

@@ -1,6 +1,6 @@
 /*
  * Holds the game state and builds each level. NewTurn starts a run at level 0 with 19 health.
- * NewGame moves to the next level with one extra health and a new random seed, then calls Initmap.
+ * NextLevel goes to the next level with one extra health and a new random seed, then calls Initmap.
  * Initmap places start and goal, fills the tiles, sets the countdown and repaints. Other scripts
  * read and write these fields directly, and map values index int2string when drawn.
  */
@@ -16,23 +16,23 @@ namespace Linking
         public static string[] int2string = {"Green","Black", "Red", "Blue", "Yellow","Orange","Pink"};
         public static int lv;
         public static int hp;
-        private static int dis = 7;
+        private static int mindis = 7;
         public static int posx, posy, enx, eny;
         private static Random rand;
         public static bool selected = false;
         public static bool RunTimer = false;
         public static bool paused = false;
         public static double timer = 0;
-        public static double mxtim = 5;
+        public static double maxtimer = 5;
         public static int llx, lly, lx, ly;
 
         public static void NewTurn()
         {
             hp = 19;
             lv = 0;
-            NewGame();
+            NextLevel();
         }
-        public static void NewGame()
+        public static void NextLevel()
         {
             selected = false;
             hp++;
@@ -43,15 +43,15 @@ namespace Linking
 
         private static void Initmap()
         {
-            // Draws new start and goal squares until they are at least dis (7) apart in Manhattan
-            // distance.
+            // Draws new start and goal squares until they are at least mindis (7) apart in
+            // Manhattan distance.
             while (true)
             {
                 posx = rand.Next(0, N);
                 posy = rand.Next(0, M);
                 enx = rand.Next(0, N);
                 eny = rand.Next(0, M);
-                if (Math.Abs(posx - enx) + Math.Abs(posy - eny) >= dis)
+                if (Math.Abs(posx - enx) + Math.Abs(posy - eny) >= mindis)
                     break;
             }
             for (int i = 0; i < N; i++)
@@ -69,18 +69,18 @@ namespace Linking
             // The loop redraws until the square is neither start nor goal.
             if (lv % 10 == 0 || rand.Next(1, 101) <= 5)
             {
-                int l, r;
+                int x, y;
                 while (true)
                 {
-                    l = rand.Next(0, N);
-                    r = rand.Next(0, M);
-                    if (l == posx && r == posy)
+                    x = rand.Next(0, N);
+                    y = rand.Next(0, M);
+                    if (x == posx && y == posy)
                         continue;
-                    if (l == enx && r == eny)
+                    if (x == enx && y == eny)
                         continue;
                     break;
                 }
-                map[l, r] = 0;
+                map[x, y] = 0;
             }
             // The pieces join at their edges: level 20 gives 4.5, level 60 gives 3.9, level 140
             // gives 3.5 and level 300 gives 3.18, which holds from then on.
@@ -93,9 +93,9 @@ namespace Linking
             else if (lv <= 300)
                 timer = 3.5 - 0.002 * (lv - 140);
             else timer = 3.18;
-            // mxtim keeps the level's full time so that GUI_Load can draw the time bar as a
+            // maxtimer keeps the level's full time so that GUI_Load can draw the time bar as a
             // fraction of it.
-            mxtim = timer;
+            maxtimer = timer;
             RunTimer = true;
             GUI_Grid.Drawing();
         }

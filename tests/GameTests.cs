@@ -113,7 +113,7 @@ namespace Linking.Tests
         public void CountdownDrawsTheBarAndTheLevelText()
         {
             GameCore.timer = 2.5;
-            GameCore.mxtim = 5;
+            GameCore.maxtimer = 5;
             Engine.Frame(0.25f);
             Assert.Equal(495f, GUI_Settings.TIME.offsetMax.x, 0.001f);
             Assert.Equal("<color=fuchsia>LV 1    2.50</color> ", GUI_Settings.levelinfo.text);
@@ -253,13 +253,13 @@ namespace Linking.Tests
             foreach ((int lv, double timer) in pieces)
             {
                 GameCore.lv = lv;
-                GameCore.NewGame();
+                GameCore.NextLevel();
                 Assert.Equal(timer, GameCore.timer, 9);
-                Assert.Equal(timer, GameCore.mxtim);
+                Assert.Equal(timer, GameCore.maxtimer);
             }
             Assert.True(Math.Abs(GameCore.posx - GameCore.enx) + Math.Abs(GameCore.posy - GameCore.eny) >= 7);
             GameCore.lv = 9;
-            GameCore.NewGame();
+            GameCore.NextLevel();
             int heal = 0;
             foreach (int v in GameCore.map)
                 heal += v == 0 ? 1 : 0;
